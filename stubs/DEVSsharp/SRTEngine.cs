@@ -72,26 +72,19 @@ namespace DEVSsharp
             PortValue y = new PortValue(null, null);
             next.delta_y(ref y);
             Update(next);
-            if (y.port != null) Deliver(y.port, y.value);
+            Deliver(y.port, y.value);
             return true;
         }
 
         /// <summary>
-        /// Salje vrednost sa porta duz svih veza koje iz njega polaze.
+        /// Salje vrednost sa porta duz svih veza koje iz njega polaze (port bez veza, ili null, ne salje nista).
         /// </summary>
         private void Deliver(Port from, object value)
         {
             foreach ((Port source, Port to) in this.couplings)
             {
-                if (source != from) continue;
-                if (to.Model is Atomic atomic)
-                {
-                    if (atomic.delta_x(new PortValue(to, value))) Update(atomic);
-                }
-                else
-                {
-                    Deliver(to, value);
-                }
+                Atomic atomic = (Atomic)to.Model;
+                if (source == from && atomic.delta_x(new PortValue(to, value))) Update(atomic);
             }
         }
 
@@ -121,7 +114,7 @@ namespace DEVSsharp
                     case "inject":
                     case "i":
                         PortValue x = this.callback(this.model);
-                        if (x.port != null) Deliver(x.port, x.value);
+                        Deliver(x.port, x.value);
                         break;
                     case "print":
                         Console.WriteLine("Vreme: " + this.Time);
