@@ -83,8 +83,9 @@ namespace DEVSsharp
         {
             foreach ((Port source, Port to) in this.couplings)
             {
+                if (source != from) continue;
                 Atomic atomic = (Atomic)to.Model;
-                if (source == from && atomic.delta_x(new PortValue(to, value))) Update(atomic);
+                if (atomic.delta_x(new PortValue(to, value))) Update(atomic);
             }
         }
 
