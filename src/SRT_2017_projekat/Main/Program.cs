@@ -20,18 +20,18 @@ namespace NebeskaTela
         /// <returns></returns>
         public static PortValue Ulaz(Devs model)
         {
-            Sistem ioBP = model as Sistem;
-            if (ioBP != null)
+            Sistem sistem = model as Sistem;
+            if (sistem != null)
             {
                 string line = Console.ReadLine();
-                string[] vektor = line.Split(' ');
+                string[] delovi = line.Split(' ');
 
 
                 KometaPoruka poruka =
-                        new KometaPoruka(new Vektor(double.Parse(vektor[1]), double.Parse(vektor[2])), new Vektor(double.Parse(vektor[3]), double.Parse(vektor[4])), vektor[0]);
-                poruka.eps = double.Parse(vektor[5]);
+                        new KometaPoruka(new Vektor(double.Parse(delovi[1]), double.Parse(delovi[2])), new Vektor(double.Parse(delovi[3]), double.Parse(delovi[4])), delovi[0]);
+                poruka.eps = double.Parse(delovi[5]);
 
-                return new PortValue(ioBP.inputPortKometaPoruka, poruka);
+                return new PortValue(sistem.inputPortKometaPoruka, poruka);
             }
             else
             {

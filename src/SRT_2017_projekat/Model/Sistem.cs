@@ -25,19 +25,19 @@ namespace NebeskaTela
             NebeskoTelo sunce = new NebeskoTelo("Sunce", TimeUnit.Second, new Vektor(0, 0), suncevaPozicija, suncevoR, 0, 0, true);
             NebeskoTelo zemlja = new NebeskoTelo("Zemlja", TimeUnit.Second, suncevaPozicija, zemljinaPozicija, zemljinoR, 365, 0.5, false);
             NebeskoTelo mesec = new NebeskoTelo("Mesec", TimeUnit.Second, zemljinaPozicija, mesecevaPozicija, mesecevoR, 6, 0.5, false);
-            Stampac ioBP = new Stampac("stampac", TimeUnit.Second, suncePoruka, zemljaPoruka, mesecPoruka);
+            Stampac stampac = new Stampac("stampac", TimeUnit.Second, suncePoruka, zemljaPoruka, mesecPoruka);
             this.AddModel(sunce);
             this.AddModel(zemlja);
             this.AddModel(mesec);
-            this.AddModel(ioBP);
+            this.AddModel(stampac);
 
 
             this.inputPortKometaPoruka = AddIP("inputPortKometaPoruka");
-            double distanceSuncevSistem = Math.Sqrt((suncevaPozicija.X - zemljinaPozicija.X) * (suncevaPozicija.X - zemljinaPozicija.X) +
+            double distanceSunceZemlja = Math.Sqrt((suncevaPozicija.X - zemljinaPozicija.X) * (suncevaPozicija.X - zemljinaPozicija.X) +
                                                     (suncevaPozicija.Y - zemljinaPozicija.Y) * (suncevaPozicija.Y - zemljinaPozicija.Y));
             double distanceZemljaMesec = Math.Sqrt((zemljinaPozicija.X - mesecevaPozicija.X) * (zemljinaPozicija.X - mesecevaPozicija.X) +
                                                     (zemljinaPozicija.Y - mesecevaPozicija.Y) * (zemljinaPozicija.Y - mesecevaPozicija.Y));
-            double sum = distanceSuncevSistem + distanceZemljaMesec + mesecevoR;
+            double sum = distanceSunceZemlja + distanceZemljaMesec + mesecevoR;
             Vektor topLeft = new Vektor(suncevaPozicija.X - sum, suncevaPozicija.Y + sum),
                    topRight = new Vektor(suncevaPozicija.X + sum, suncevaPozicija.Y + sum),
                    bottomRight = new Vektor(suncevaPozicija.X + sum, suncevaPozicija.Y - sum),
@@ -46,9 +46,9 @@ namespace NebeskaTela
             this.AddModel(suncevSistem);
 
 
-            this.AddCP(sunce.outputPortPozicija, ioBP.inputPortPozicija);
-            this.AddCP(zemlja.outputPortPozicija, ioBP.inputPortPozicija);
-            this.AddCP(mesec.outputPortPozicija, ioBP.inputPortPozicija);
+            this.AddCP(sunce.outputPortPozicija, stampac.inputPortPozicija);
+            this.AddCP(zemlja.outputPortPozicija, stampac.inputPortPozicija);
+            this.AddCP(mesec.outputPortPozicija, stampac.inputPortPozicija);
 
             this.AddCP(zemlja.outputPortPozicija, mesec.inputPortCentar);
 
@@ -57,8 +57,8 @@ namespace NebeskaTela
             this.AddCP(mesec.outputPortPozicija, suncevSistem.inputPortNebeskoTelo);
 
             this.AddCP(this.inputPortKometaPoruka, suncevSistem.inputPortKometaPoruka);
-            this.AddCP(suncevSistem.outputPortKometaPoruka, ioBP.inputPortKometaPoruka);
-            this.AddCP(suncevSistem.outputPortKometaUdarac, ioBP.inputPortKometaUdarac);
+            this.AddCP(suncevSistem.outputPortKometaPoruka, stampac.inputPortKometaPoruka);
+            this.AddCP(suncevSistem.outputPortKometaUdarac, stampac.inputPortKometaUdarac);
             this.PrintCouplings();
         }
     }

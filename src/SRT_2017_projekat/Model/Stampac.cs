@@ -60,23 +60,23 @@ namespace NebeskaTela
                 this.kometaUdarac = (KometaPorukaUdarac)x.value;
             }
 
-            string reczak = String.Format("{0},{1},{2},{3},{4},{5}",
+            string linija = String.Format("{0},{1},{2},{3},{4},{5}",
                                                                         this.sunce.pozicija.X, this.sunce.pozicija.Y,
               this.zemlja.pozicija.X, this.zemlja.pozicija.Y,
                this.mesec.pozicija.X, this.mesec.pozicija.Y);
 
             if (this.kometa != null)
             {
-                reczak += String.Format(",{0},{1}", this.kometa.kometa.X, this.kometa.kometa.Y);
+                linija += String.Format(",{0},{1}", this.kometa.kometa.X, this.kometa.kometa.Y);
             }
             if(this.kometaUdarac != null)
             {
-                reczak += String.Format(",Kometa {0} je udarila u {1}", this.kometaUdarac.kometa, this.kometaUdarac.telo);
+                linija += String.Format(",Kometa {0} je udarila u {1}", this.kometaUdarac.kometa, this.kometaUdarac.telo);
                 this.kometaUdarac = null;
                 this.kometa = null;
             }
 
-            sw.WriteLine(reczak);
+            sw.WriteLine(linija);
             sw.Flush();
 
             return false;
