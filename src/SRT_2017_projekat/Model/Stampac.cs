@@ -52,8 +52,7 @@ namespace NebeskaTela
             }
             else if(x.port == inputPortKometaPoruka)
             {
-                KometaPoruka kometaPoruka = (KometaPoruka)x.value;
-                this.kometa = kometaPoruka;
+                this.kometa = (KometaPoruka)x.value;
             }
             else if(x.port == inputPortKometaUdarac)
             {

@@ -51,7 +51,7 @@ namespace NebeskaTela
         /// <param name="angle">Ugao rotiranja.</param>
         public void RotateAroundPoint(Vektor c, double angle)
         {
-            angle = 1 * angle * Math.PI / 180;
+            angle = angle * Math.PI / 180;
             double sin = Math.Sin(angle);
             double cos = Math.Cos(angle);
 
