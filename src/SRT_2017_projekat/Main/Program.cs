@@ -14,7 +14,7 @@ namespace NebeskaTela
         }
 
         /// <summary>
-        /// Funkcija se poziva kada DEVSm simulira da se doda neka inforamcija.
+        /// Funkcija se poziva kada DEVS# simulira da se doda neka inforamcija.
         /// </summary>
         /// <param name="model">Model u koji se dodaje.</param>
         /// <returns></returns>

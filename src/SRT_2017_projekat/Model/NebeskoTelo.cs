@@ -41,7 +41,7 @@ namespace NebeskaTela
         }
 
         /// <summary>
-        /// Funkcija za inicijalizaciju atomskog DEVS-a koji po defaultu poziva pri inicijalziaciji koju DEVSsharp.engine.
+        /// Funkcija za inicijalizaciju atomskog DEVS-a koji po defaultu poziva pri inicijalziaciji koju DEVSsharp.SRTEngine.
         /// </summary>
         public override void init()
         {
@@ -78,7 +78,7 @@ namespace NebeskaTela
         }
 
         /// <summary>
-        /// Funkcija koja se poziva prilikom toka DEVSm-a Ova funkcija dostavlja poruku kojom se preusmerava model si stampanja.
+        /// Funkcija koja se poziva prilikom toka DEVS#-a Ova funkcija dostavlja poruku kojom se preusmerava model si stampanja.
         /// </summary>
         /// <param name="y">Poruka koja se salje.</param>
         public override void delta_y(ref PortValue y)
@@ -96,7 +96,7 @@ namespace NebeskaTela
         }
 
         /// <summary>
-        /// Funkcija je zadata od strane softvera. Koristi se da osposobli DEVSm da reaguje na zadatim tajm event-ima.
+        /// Funkcija je zadata od strane softvera. Koristi se da osposobli DEVS# da reaguje na zadatim tajm event-ima.
         /// </summary>
         /// <returns>Vraca vreme kada ce se desiti interna promena.</returns>
         public override double tau()

@@ -47,7 +47,7 @@ namespace NebeskaTela
         }
 
         /// <summary>
-        /// Funkcija za inicijalizaciju atomskog DEVS-a koji po defaultu poziva pri inicijalziaciji koji DEVSsharp.SRTengine.
+        /// Funkcija za inicijalizaciju atomskog DEVS-a koji po defaultu poziva pri inicijalziaciji koji DEVSsharp.SRTEngine.
         /// </summary>
         public override void init()
         {
@@ -172,7 +172,7 @@ namespace NebeskaTela
         }
 
         /// <summary>
-        /// Metoda se poziva kada DEVSm prati da bi se azirale promene posle isteka CPU vremena.
+        /// Metoda se poziva kada DEVS# prati da bi se azirale promene posle isteka CPU vremena.
         /// </summary>
         /// <returns>Double vreme kada izvrsiti sledecu akciju.</returns>
         public override double tau()
